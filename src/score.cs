@@ -1,0 +1,78 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class score : MonoBehaviour
+{
+
+    public GameObject coin;
+    
+    
+    public GameObject coin1;
+    
+    
+    public GameObject score_text;
+    
+    
+    public Text countText;
+    
+    
+    private int countion;
+    
+    
+    void Start()
+{
+    countion = 0;
+    SetCountText();
+    
+    
+}
+void Update()
+{
+    
+
+}
+
+
+    void OnTriggerEnter(Collider other)
+{
+	if (other.gameObject.CompareTag("p"))
+	{
+		other.gameObject.SetActive (false);
+		countion = countion + 100;
+		SetCountText ();
+        score_text.SetActive(true);
+        
+        StartCoroutine("loadk");
+
+            coin.SetActive(true);
+            
+
+                coin1.SetActive(true);
+
+
+
+    }
+}
+
+void SetCountText() {
+	countText.text = ""+countion.ToString();
+	
+}
+
+
+    IEnumerator loadk()
+    {
+        yield return new WaitForSeconds(0.001f);
+        score_text.SetActive(false);
+        yield return new WaitForSeconds(1f);
+        coin.SetActive(false);
+        coin1.SetActive(false);
+       
+
+    }
+
+
+
+}
