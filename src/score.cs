@@ -18,12 +18,12 @@ public class score : MonoBehaviour
     public Text countText;
     
     
-    private int countion;
+    private int count;
     
     
     void Start()
 {
-    countion = 0;
+    count = 0;
     SetCountText();
     
     
@@ -40,7 +40,7 @@ void Update()
 	if (other.gameObject.CompareTag("p"))
 	{
 		other.gameObject.SetActive (false);
-		countion = countion + 100;
+		count = count + 100;
 		SetCountText ();
         score_text.SetActive(true);
         
@@ -57,7 +57,7 @@ void Update()
 }
 
 void SetCountText() {
-	countText.text = ""+countion.ToString();
+	countText.text = count.ToString();
 	
 }
 
