@@ -3,7 +3,7 @@ using UnityEngine;
 public class sound : MonoBehaviour
 {
 
-    private bool soundct;
+    private bool muted;
     public GameObject soundoff;
     public GameObject soundon;
     
@@ -14,8 +14,8 @@ public class sound : MonoBehaviour
 
     public void switching()
     {
-        soundct = !soundct;
-        if (soundct)
+        muted = !muted;
+        if (muted)
         {
             AudioListener.pause = true;
             soundon.SetActive(true);
