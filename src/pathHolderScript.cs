@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class pathHolderScript : MonoBehaviour {
     
-    Transform[] theArray;   
+    Transform[] transforms;   
     public Color rayColor = Color.white;
 
 
@@ -13,11 +13,11 @@ public class pathHolderScript : MonoBehaviour {
     {
         Gizmos.color = rayColor;
 
-        theArray = GetComponentsInChildren<Transform>();
+        transforms = GetComponentsInChildren<Transform>();
 
         path_objs.Clear();
 
-        foreach (Transform path_obj in theArray)
+        foreach (Transform path_obj in transforms)
         {
             if(path_obj != this.transform)
             {
