@@ -19,7 +19,7 @@ public class CountdownController : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine("LoseTi");
+        StartCoroutine("LoseTime");
         Time.timeScale = 1;
         AudioListener.volume = 1;
         paused = false;
@@ -33,7 +33,7 @@ public class CountdownController : MonoBehaviour
         countdownText.text = min + ":" + sec;
         if (timmeLeft <= 0)
         {
-            StopCoroutine("LoseTi");
+            StopCoroutine("LoseTime");
             canvace2.SetActive(true);
             texfalse.SetActive(false);
             cars.SetActive(true);
@@ -41,7 +41,7 @@ public class CountdownController : MonoBehaviour
         }
     }
 
-    IEnumerator LoseTi()
+    IEnumerator LoseTime()
     {
         while (true)
         {

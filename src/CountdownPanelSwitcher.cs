@@ -23,7 +23,7 @@ public class CountdownPanelSwitcher : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine("LoseTi");
+        StartCoroutine("LoseTime");
         Time.timeScale = 1;
         AudioListener.volume = 1;
         paused = false;
@@ -37,7 +37,7 @@ public class CountdownPanelSwitcher : MonoBehaviour
         countdownText.text = min + ":" + sec;
         if (timmeLeft <= 0)
         {
-            StopCoroutine("LoseTi");
+            StopCoroutine("LoseTime");
             
             textt.SetActive(false);
             cars.SetActive(true);
@@ -55,7 +55,7 @@ public class CountdownPanelSwitcher : MonoBehaviour
         }
     }
 
-    IEnumerator LoseTi()
+    IEnumerator LoseTime()
     {
         while (true)
         {

@@ -27,7 +27,7 @@ public class timecon : MonoBehaviour
     private bool ads;
     void Start()
     {
-        StartCoroutine("LoseTimee");
+        StartCoroutine("LoseTime");
         Time.timeScale = 1;
         AudioListener.volume = 1;
         paused = false;
@@ -128,7 +128,7 @@ public class timecon : MonoBehaviour
         countdownTextt.text = min + ":" + sec;
         if (timeLeft <= 0)
         {
-            StopCoroutine("LoseTimee");
+            StopCoroutine("LoseTime");
 
            
             failpanel.SetActive(true);
@@ -150,7 +150,7 @@ public class timecon : MonoBehaviour
         }
     }
 
-    IEnumerator LoseTimee()
+    IEnumerator LoseTime()
     {
         while (true)
         {
