@@ -44,7 +44,7 @@ void Update()
 		SetCountText ();
         score_text.SetActive(true);
         
-        StartCoroutine("loadk");
+        StartCoroutine("HideAfterPickup");
 
             coin.SetActive(true);
             
@@ -62,7 +62,7 @@ void SetCountText() {
 }
 
 
-    IEnumerator loadk()
+    IEnumerator HideAfterPickup()
     {
         yield return new WaitForSeconds(0.001f);
         score_text.SetActive(false);
