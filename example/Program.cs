@@ -1,4 +1,4 @@
-// The start: builds the scene named and plays it at 30 frames a second on the taps read from standard input.
+// Builds the scene named and plays it at 30 frames a second on the taps read from standard input.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -10,12 +10,12 @@ using N = System.Numerics;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job as the example's scenes join the scripts, from an empty scene.
-public class JobTests
+// Each feature as the example's scenes join the scripts, from an empty scene.
+public class FeatureTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public FeatureTests()
     {
         SceneManager.LoadScene("");
         Time.timeScale = AudioListener.volume = 1;
